@@ -22,6 +22,7 @@ public class StopMenu : MonoBehaviour {
         retryButton.OnClick += OnReset;
         backButton.OnClick += GameData.LoadStartSurface;
         chooseButton.OnClick += GameData.LoadChooseLevel;
+        stopButton.OnToggle += OnStopToggle;
         // Starts collapsed and inactive so Show can scale it up from zero.
         transform.localScale = new Vector3(0, 0, 1);
         gameObject.active = false;
@@ -43,6 +44,19 @@ public class StopMenu : MonoBehaviour {
         // Pauses physics through physicStop before the scale-up tween begins.
         GameData.isStop = true;
       iTween.ScaleTo(gameObject, iTween.Hash("name", "stopmenu", "time", 0.3, "x", 1, "y", 1, "EaseType", "easeOutBack"));
+    }
+    void OnStopToggle(tk2dUIToggleButton button)
+    {
+        // Turned off pauses the game and shows the menu; turned back on hides it.
+        if (button.IsOn)
+        {
+            Hide();
+        }
+        else
+        {
+            gameObject.active = true;
+            Show();
+        }
     }
     void ContinueGame()
     {
