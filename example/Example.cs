@@ -3,7 +3,7 @@ using UnityEngine;
 
 public static class Example
 {
-	// A link and a blank 300x250 RGB banner.
+	// A blank 300x250 RGB banner.
 	public static readonly AdServer ads = new("https://example.com/", new byte[300 * 250 * 3]);
 
 	static Example()
@@ -18,7 +18,7 @@ public static class Example
 	{
 		Start();
 		var car = GameObject.Find("Car").GetComponent<Rigidbody>();
-		for (car.velocity = new(0, 0, 4); !GameData.isWin && Time.time < 10; Thread.Sleep(20))
+		for (car.velocity = new(0, 0, 4); !GameData.isWin && Time.time < 10; Thread.Sleep(TimeSpan.FromSeconds(Time.deltaTime)))
 		{
 			// Brakes in the spot.
 			if (car.transform.position.z >= 0) car.velocity = new(0, 0, 0);

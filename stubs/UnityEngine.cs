@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only what the game's scripts call, in world space, with axis-aligned boxes
-// for colliders and a frame loop (Engine.Step) that the host runs in Unity's place.
+// Stand-in for the Unity engine: what the scripts call, in world space with box colliders, and a frame loop.
 using System.Collections;
 using System.Reflection;
 using System.Text;
@@ -157,7 +156,7 @@ public class Texture2D : Texture
 
 public static class Resources
 {
-	// No prefab ships: the loaded asset is an empty, inactive object named after the path's last part.
+	// No prefab ships: an empty, inactive object stands in.
 	public static Object Load(string path) => new GameObject(path[(path.LastIndexOf('/') + 1)..]) { active = false };
 }
 
@@ -201,7 +200,7 @@ public static class Engine
 		if (routine.MoveNext()) routines.Add((owner, routine));
 	}
 
-	// One frame: Start for new behaviours, bodies moved, trigger messages, Update, coroutines, then loading.
+	// One frame, run by the host.
 	public static void Step()
 	{
 		Time.time += Time.deltaTime;
@@ -209,7 +208,7 @@ public static class Engine
 		foreach (var body in All<Rigidbody>().Where(b => !b.isKinematic)) body.transform.position += body.velocity * Time.deltaTime;
 		var colliders = All<Collider>();
 		foreach (var trigger in colliders.Where(c => c.isTrigger))
-			foreach (var other in colliders.Where(c => c != trigger && c is not WheelCollider && c.attachedRigidbody != null))
+			foreach (var other in colliders.Where(c => c != trigger && c.attachedRigidbody != null))
 				if (trigger.Meets(other.worldCenter, other.size)) trigger.gameObject.SendMessage(trigger.touching.Add(other) ? "OnTriggerEnter" : "OnTriggerStay", other);
 				else if (trigger.touching.Remove(other)) trigger.gameObject.SendMessage("OnTriggerExit", other);
 		foreach (var behaviour in All<MonoBehaviour>()) if (behaviour.started && behaviour.gameObject.active) Call(behaviour, "Update");

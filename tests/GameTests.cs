@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The engine is one static world: one class, whose tests xunit runs one at a time.
+// The engine is one static world, so the tests share one class.
 public class GameTests
 {
 	static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -15,9 +15,8 @@ public class GameTests
 	{
 		GameData.Reset();
 		Example.Start();
-		var car = GameObject.Find("Car").transform;
 		Run(frames);
-		return car;
+		return GameObject.Find("Car").transform;
 	}
 
 	static bool Wins(float heading, float z = 0)
@@ -45,18 +44,16 @@ public class GameTests
 	{
 		var car = Level1(0);
 		var menu = GameObject.Find("StopMenu");
-		car.rigidbody.velocity = new(0, 0, 1);
 		Run(1);
+		car.rigidbody.velocity = new(0, 0, 1);
 		Find<tk2dUIToggleButton>("Pause").IsOn = false;
 		Assert.True(menu.active && GameData.isStop);
-		Run(1);
-		var z = car.position.z;
-		Run(1);
-		Assert.Equal(z, car.position.z);
+		Run(2);
+		Assert.Equal(-7.98f, car.position.z, 4);
 		Find<tk2dUIItem>("Continue").Click();
 		Assert.False(menu.active || GameData.isStop);
 		Run(2);
-		Assert.Equal(z + 0.02f, car.position.z, 4);
+		Assert.Equal(-7.96f, car.position.z, 4);
 	}
 
 	[Fact]
@@ -73,7 +70,9 @@ public class GameTests
 	public void BackAndChooseGoThroughTheLoadingScreen(string button, string scene)
 	{
 		Level1();
+		GameData.isWin = true;
 		Find<tk2dUIItem>(button).Click();
+		Assert.False(GameData.isWin);
 		var text = Find<tk2dTextMesh>("Loading");
 		Run(2);
 		Assert.Equal("0.25", text.text);
