@@ -40,13 +40,19 @@ public class houseadnew : UIButtonColor{
 		yield return www;
 		
 		// The response is split on "-vg-": element 1 is the click URL and element 2 is the image
-		// URL.
+		// URL. Without both, the banner is fetched again five seconds later.
 		string[] arr = www.text.Split(new [] {"-vg-"}, System.StringSplitOptions.None);
+		if (arr.Length < 3) {
+			StartCoroutine(loadnewbanner());
+			yield break;
+		}
 		bannerurl = arr[1].ToString();
 
 		www = new WWW(arr[2].ToString());
-		// The image is loaded into a 300x250 RGB texture without mipmaps.
-		bannerimg = new Texture2D(300,250,TextureFormat.RGB24,false);
+		// The image is loaded into a 300x250 RGB texture without mipmaps, made once and reused by
+		// each reload.
+		if (bannerimg == null)
+			bannerimg = new Texture2D(300,250,TextureFormat.RGB24,false);
 		yield return www;
 		www.LoadImageIntoTexture(bannerimg);
 

@@ -40,7 +40,7 @@ public class StopMenu : MonoBehaviour {
     }
     public void Show()
     {
-        transform.localScale = new Vector3(1,1, 1);
+        transform.localScale = new Vector3(0,0, 1);
         // Pauses physics through physicStop before the scale-up tween begins.
         GameData.isStop = true;
       iTween.ScaleTo(gameObject, iTween.Hash("name", "stopmenu", "time", 0.3, "x", 1, "y", 1, "EaseType", "easeOutBack"));
