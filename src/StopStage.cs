@@ -30,11 +30,11 @@ public class StopStage : MonoBehaviour {
                 winOver = true;
                 GameData.isStop = true;
                 GameData.isWin = true;
-                GameObject mangerUI = GameObject.Find("tk2dUIManager");
+                GameObject managerUI = GameObject.Find("tk2dUIManager");
              
                 // The win menu is parented under the tk2dUIManager object.
-                GameObject player = (GameObject)Instantiate(Resources.Load("Prefab/WinMenu"));
-                player.transform.parent = mangerUI.transform;
+                GameObject winMenu = (GameObject)Instantiate(Resources.Load("Prefab/WinMenu"));
+                winMenu.transform.parent = managerUI.transform;
             }
         }
 	}
