@@ -24,7 +24,7 @@ public class houseadnew : UIButtonColor{
 	
 	void Start(){
 		// Renames the great-great-grandparent object, so this needs at least four ancestors.
-		transform.parent.transform.parent.transform.parent.transform.parent.name = "housead";
+		transform.parent.parent.parent.parent.name = "housead";
 		StartCoroutine(loadbanner());
 	}
 
@@ -46,9 +46,9 @@ public class houseadnew : UIButtonColor{
 			StartCoroutine(loadnewbanner());
 			yield break;
 		}
-		bannerurl = arr[1].ToString();
+		bannerurl = arr[1];
 
-		www = new WWW(arr[2].ToString());
+		www = new WWW(arr[2]);
 		// The image is loaded into a 300x250 RGB texture without mipmaps, made once and reused by
 		// each reload.
 		if (bannerimg == null)
@@ -57,10 +57,8 @@ public class houseadnew : UIButtonColor{
 		www.LoadImageIntoTexture(bannerimg);
 
 		print("start " + Screen.width);
-		float ratioscale = 1;
 		newObjectWidth = bwidth;
 		newObjectHeight = bheight;
-		Vector3 scale = new Vector3(Screen.width / 800,Screen.height / 600,1);
 		loadedinfo = true;
 		print("loadbanner");
 		this.gameObject.GetComponent<UITexture>().mainTexture = bannerimg;

@@ -37,7 +37,7 @@ public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 
 public static class Time { public static float time, deltaTime = 0.02f, fixedDeltaTime = 0.02f; }
 
-public static class Screen { public static int width = 800, height = 600; }
+public static class Screen { public static int width = 800; }
 
 public class Object
 {
